@@ -305,7 +305,7 @@ public class mainMenu : UnityEngine.MonoBehaviour
         totalCoins = UnityEngine.PlayerPrefs.GetInt("Total Coins");
         classicScore = UnityEngine.PlayerPrefs.GetInt("Classic Score");
         motorwayScore = UnityEngine.PlayerPrefs.GetInt("Motorway Score");
-        carSelection = UnityEngine.PlayerPrefs.GetInt("Car Selection");
+        carSelection = UnityEngine.PlayerPrefs.GetInt("Current Car");
     }
     
     public virtual void textColour()

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Classic
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class HillClimb
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Motorway
+{
+    public static void Build()
+    {
+    }
+}
