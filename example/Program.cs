@@ -32,6 +32,8 @@ public static class Program
         Engine.Reset();
         bool football = start == "football";
         Engine.Builders = football ? FootballBuild : Game;
+        // The last screen of a level, as the player sees it while the next one loads.
+        Engine.Loading = PrintScreen;
         Engine.Load(football ? 0 : int.Parse(start));
         Engine.Frame();
         PrintScreen();

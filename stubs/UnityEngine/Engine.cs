@@ -19,6 +19,8 @@ namespace UnityEngine
         public static Dictionary<int, Action> Builders = new Dictionary<int, Action>();
         /// <summary>The buttons drawn in the last frame, with their text or texture name.</summary>
         public static List<KeyValuePair<Rect, string>> Buttons = new List<KeyValuePair<Rect, string>>();
+        /// <summary>Called at the end of a frame that loads a level, while the old level still stands.</summary>
+        public static Action Loading;
 
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -173,6 +175,8 @@ namespace UnityEngine
             if (Input.touch.HasValue)
                 Input.touch = Input.touch.Value.phase == TouchPhase.Ended ? (Touch?)null
                     : new Touch { position = Input.touch.Value.position, phase = TouchPhase.Stationary };
+            if (pendingLevel.HasValue && Loading != null)
+                Loading();
             LoadPending();
         }
 
