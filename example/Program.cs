@@ -74,10 +74,14 @@ public static class Program
                 Input.acceleration = new Vector3(Number(words[1]), 0, 0);
                 break;
             case "move":
-                Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
+                var moved = Find(string.Join(" ", words.Skip(1).Take(words.Length - 4)));
+                if (moved)
+                    moved.transform.position = new Vector3(Number(words[^3]), Number(words[^2]), Number(words[^1]));
                 break;
             case "show":
-                Show(Find(words[1]));
+                var shown = Find(rest);
+                if (shown)
+                    Show(shown);
                 break;
             default:
                 Engine.Out.WriteLine("unknown command: " + words[0]);
@@ -90,8 +94,10 @@ public static class Program
 
     static GameObject Find(string name)
     {
-        return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(g => g.name == name)
-            ?? throw new ArgumentException("no object: " + name);
+        var found = Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(g => g.name == name);
+        if (found == null)
+            Engine.Out.WriteLine("no object: " + name);
+        return found;
     }
 
     static void Show(GameObject g)
