@@ -37,7 +37,7 @@ public class classicMultiplayer : MonoBehaviour {
     [RPC]
     void scoreCheck(int score) {
         newScore = score;
-        if (score <= newScore) {
+        if (this.score >= newScore) {
             gameText.text = "You Win!";
         } else {
             gameText.text = "You Lose!";

@@ -115,6 +115,11 @@ public class mainMenu : UnityEngine.MonoBehaviour
                 credits = true;
                 menuDisplay = false;
             }
+            if(UnityEngine.GUI.Button(new UnityEngine.Rect(halfScreenWidth - (buttonWidth / 2), halfScreenHeight + (buttonHeight * 4), buttonWidth, buttonHeight), "Multiplayer", menuStyle))
+            {
+                multiPlayer = true;
+                menuDisplay = false;
+            }
             if(UnityEngine.GUI.Button(new UnityEngine.Rect(10, 10, 150, 150), facebookButton, "label"))
                 UnityEngine.Application.OpenURL("https://www.facebook.com/caltavio");
         }

@@ -188,6 +188,9 @@ namespace UnityEngine
 
         static void Handle(string[] parts)
         {
+            // Lines read from a connection that has since been closed are dropped.
+            if (!isServer && !isClient)
+                return;
             var args = parts.Skip(2).Select(Decode).ToArray();
             if (parts[0] == "rpc")
                 Call(parts[1], args);
