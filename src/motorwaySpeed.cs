@@ -13,8 +13,7 @@ public class motorwaySpeed : MonoBehaviour {
 	// Update is called once per frame
 	public void Update()
 	{
-		// motorwayScore.Start resets this score to 0.
-		score= motorwayScore.score; //get score variable from score script
+		score= coinSpawn.score; //get score variable from coin script
 
 		//speed increases as score increases
 		if(score< 3){ //score < 3
