@@ -120,10 +120,8 @@ public class motorwaySpawn : MonoBehaviour {
 		spawnPoint= Random.Range(1, 11); //random number between 1 and 10 for spawn point
 
 		//check if spawnPoint is the same as last spawnPoint and re-ranomise if so
-		if(spawnPoint== previousSpawn || spawnPoint== previousSpawn2){
-			// Each retry shifts the history again, so the rejected value becomes previousSpawn for
-			// the next check.
-			randomizer();
+		while(spawnPoint== previousSpawn || spawnPoint== previousSpawn2){
+			spawnPoint= Random.Range(1, 11);
 			}
 
 
