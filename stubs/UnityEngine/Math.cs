@@ -108,7 +108,7 @@ namespace UnityEngine
         static float Degrees(float radians)
         {
             float d = (float)Math.Round(radians * Mathf.Rad2Deg, 3) % 360;
-            return d < 0 ? d + 360 : d;
+            return d < 0 ? d + 360 : Math.Abs(d);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
