@@ -12,11 +12,12 @@ using Xunit;
 public sealed class Game : IDisposable
 {
     readonly StringWriter output = new StringWriter();
+    readonly string folder = Path.Combine(Path.GetTempPath(), "unity-tests-" + Guid.NewGuid().ToString("N"));
 
     /// <summary>Starts at a level ("0" to "4", or "football"), with these PlayerPrefs saved first.</summary>
     public Game(string start = "0", params (string key, int value)[] prefs)
     {
-        Environment.SetEnvironmentVariable("UNITY_DATA_DIR", Path.Combine(Path.GetTempPath(), "unity-tests-" + Guid.NewGuid().ToString("N")));
+        Environment.SetEnvironmentVariable("UNITY_DATA_DIR", folder);
         foreach (var t in typeof(mainMenu).Assembly.GetTypes())
         {
             foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
@@ -46,5 +47,6 @@ public sealed class Game : IDisposable
     {
         Engine.Reset();
         Engine.Out = Console.Out;
+        Directory.Delete(folder, true);
     }
 }
