@@ -59,10 +59,9 @@ public static class Classic
         Coin("Coin2", 35, 60, scoreText, coinSound);
         Coin("Coin3", 115, 100, scoreText, coinSound);
 
-        var colours = new[] { "Red", "Blue", "Green", "Yellow", "Black", "White" };
-        ParkedCar("Car1", 75, 75, colours);
-        ParkedCar("Car2", 30, 110, colours);
-        ParkedCar("Car3", 120, 50, colours);
+        ParkedCar("Car1", 75, 75);
+        ParkedCar("Car2", 30, 110);
+        ParkedCar("Car3", 120, 50);
 
         var network = Make.Object("NetworkView");
         network.AddComponent<NetworkView>();
@@ -105,17 +104,10 @@ public static class Classic
         detect.scoreSound = scoreSound;
     }
 
-    static void ParkedCar(string name, float x, float z, string[] colours)
+    static void ParkedCar(string name, float x, float z)
     {
         var car = Make.Object(name, x, 4, z);
         Make.Box<Collider>(car, 2, 2, 4, true);
-        car.AddComponent<Renderer>();
-        var paint = car.AddComponent<randomColourCar>();
-        paint.colour1 = Make.Material(colours[0]);
-        paint.colour2 = Make.Material(colours[1]);
-        paint.colour3 = Make.Material(colours[2]);
-        paint.colour4 = Make.Material(colours[3]);
-        paint.colour5 = Make.Material(colours[4]);
-        paint.colour6 = Make.Material(colours[5]);
+        Make.Paint(car);
     }
 }

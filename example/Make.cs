@@ -30,5 +30,18 @@ public static class Make
 
     public static Material Material(string name) { return new Material { name = name }; }
 
+    /// <summary>A renderer and randomColourCar with the six colour materials.</summary>
+    public static void Paint(GameObject car)
+    {
+        car.AddComponent<Renderer>();
+        var paint = car.AddComponent<randomColourCar>();
+        paint.colour1 = Material("Red");
+        paint.colour2 = Material("Blue");
+        paint.colour3 = Material("Green");
+        paint.colour4 = Material("Yellow");
+        paint.colour5 = Material("Black");
+        paint.colour6 = Material("White");
+    }
+
     public static Transform Point(string name, float x, float y, float z) { return Object(name, x, y, z).transform; }
 }

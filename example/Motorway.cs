@@ -133,16 +133,9 @@ public static class Motorway
     {
         var car = Make.Object("Car" + n);
         car.transform.rotation = Quaternion.Euler(0, 180, 0);
-        car.AddComponent<Renderer>();
         Make.Box<Collider>(car, 3, 1, 4, true);
         car.AddComponent<autoDrive>();
-        var colour = car.AddComponent<randomColourCar>();
-        colour.colour1 = Make.Material("Red");
-        colour.colour2 = Make.Material("Blue");
-        colour.colour3 = Make.Material("Green");
-        colour.colour4 = Make.Material("Yellow");
-        colour.colour5 = Make.Material("Black");
-        colour.colour6 = Make.Material("White");
+        Make.Paint(car);
         car.AddComponent<carDestroy>().car = car;
         return Engine.Prefab(car);
     }
