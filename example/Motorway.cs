@@ -87,13 +87,16 @@ public static class Motorway
         // The road's right points down -z, the way roadMove scrolls it.
         var road = Make.Object("Road", 75, -2, 20);
         road.transform.rotation = Quaternion.Euler(0, 90, 0);
-        road.AddComponent<Renderer>();
         Make.Box<Collider>(road, 50, 1, 10);
         road.AddComponent<roadMove>();
         var renew = road.AddComponent<roadDestroy>();
         renew.road = road;
         renew.spawnPointMotorway = Make.Point("RoadSpawnPoint", 75, -2, 20);
-        var animate = road.AddComponent<motorwayAnimate>();
+        // The road's surface animates on an object of its own: a renewed road is copied mid-cycle
+        // and would keep a cleared finishedWaiting with no coroutine to set it again.
+        var surface = Make.Object("RoadSurface", 75, -2, 0);
+        surface.AddComponent<Renderer>();
+        var animate = surface.AddComponent<motorwayAnimate>();
         animate.Motorway1 = Make.Texture("Motorway1");
         animate.Motorway2 = Make.Texture("Motorway2");
         animate.Motorway3 = Make.Texture("Motorway3");

@@ -173,11 +173,13 @@ public class MotorwayTests
     {
         using var g = new Game("2", ("Current Car", 1));
         var road = Game.Find("Road(Clone)");
-        Assert.Matches(@"(?s)texture Motorway\d.*texture Grass\d", g.Do("wait 1", "show Road(Clone)", "show Verge"));
+        Assert.Matches(@"(?s)texture Motorway\d.*texture Grass\d", g.Do("wait 1", "show RoadSurface", "show Verge"));
         Assert.Equal(20 - 0.15 * 50, road.transform.position.z, 3);
         g.Do("wait 3.7");
         Assert.False(road);
         Assert.InRange(Game.Find("Road/Sand Clone").transform.position.z, 18, 20);
+        var textures = Enumerable.Range(0, 50).Select(i => Regex.Match(g.Do("wait 0.02", "show RoadSurface"), @"texture (\w+)").Groups[1].Value);
+        Assert.Equal(Enumerable.Range(1, 6).Select(n => "Motorway" + n), textures.Distinct().OrderBy(t => t));
     }
 
     [Theory]
