@@ -65,7 +65,9 @@ public static class Program
                 Engine.Touch(Number(words[1]), Number(words[2]));
                 break;
             case "release":
+                // The frame in which the lifted finger is seen, as a device shows it at least once.
                 Engine.Release();
+                Engine.Frame();
                 break;
             case "key":
                 Engine.Hold((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
