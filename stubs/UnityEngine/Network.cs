@@ -2,6 +2,7 @@
 // port the scripts give, clients connect to it, RPCs and serialized views travel as lines of text,
 // and the master server's host list is a file in UNITY_DATA_DIR that other processes on this
 // machine read. Messages from the network are handled at the start of a frame, on the main thread.
+// Network.Instantiate makes the object on the calling peer only; other peers are not sent it.
 using System;
 using System.Collections.Generic;
 using System.IO;
