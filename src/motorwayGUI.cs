@@ -69,7 +69,7 @@ public class motorwayGUI : MonoBehaviour
 				
 				// Static flags outlive scene loads, so they are reset here or the next run would
 				// start already crashed.
-				carDetect.carHit = false;
+				carDetectMotorway.carHit = false;
 				wallDetect.wallHit = false;
 				gameCountdown.playerMove = false;
 				coinDetect.score = 0;
@@ -86,7 +86,7 @@ public class motorwayGUI : MonoBehaviour
 				
 				gameText.text = "Loading";
 				
-				carDetect.carHit = false;
+				carDetectMotorway.carHit = false;
 				gameCountdown.playerMove = false;
 				
 				// Restart reloads scene 2, the motorway scene.

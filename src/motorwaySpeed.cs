@@ -38,7 +38,7 @@ public class motorwaySpeed : MonoBehaviour {
 			timeBetween= 0.01f;
 		}
 		else{ //score >= 20
-			timeBetween= 0.05f;
+			timeBetween= 0.01f;
 		}
 	}
 }

@@ -6,9 +6,14 @@ using UnityEngine;
 public class touchSteer : MonoBehaviour {
     public static bool steerLeft;
     public static bool steerRight;
-    public int screenHeight = Screen.height;
-    public int screenWidth = Screen.width;
+    public int screenHeight;
+    public int screenWidth;
     public bool ouyaControls = true;
+
+    void Start () {
+        screenHeight = Screen.height;
+        screenWidth = Screen.width;
+    }
 
     void Update () {
         if (Input.touchCount == 1) {
@@ -30,6 +35,9 @@ public class touchSteer : MonoBehaviour {
                 steerLeft = true;
             } else if (Input.GetKey (KeyCode.JoystickButton5)) {
                 steerRight = true;
+            } else if (Input.touchCount == 0) {
+                steerLeft = false;
+                steerRight = false;
             }
         }
     }

@@ -40,6 +40,8 @@ public class MotorwayTests
         Assert.Equal(65, Player().transform.position.x, 1);
         g.Do("key JoystickButton5", "wait 0.2");
         Assert.Equal(69, Player().transform.position.x, 1);
+        g.Do("release", "wait 0.2");
+        Assert.Equal(69, Player().transform.position.x, 1);
     }
 
     [Theory]
@@ -163,9 +165,14 @@ public class MotorwayTests
         using var g = Ready(1, ("Motorway Score", best), ("Total Coins", 10));
         TakeCoins(g, 2);
         Hit(g);
-        Assert.Contains("level: " + level, g.Do("click " + button));
+        string next = g.Do("click " + button);
+        Assert.Contains("level: " + level, next);
         Assert.Equal(saved, PlayerPrefs.GetInt("Motorway Score"));
         Assert.Equal(12, PlayerPrefs.GetInt("Total Coins"));
+        // The next run starts with no crash menu.
+        if (level == 0)
+            next = g.Do("click Play", "click Motorway Mayhem");
+        Assert.DoesNotContain("Restart", next.Substring(next.IndexOf("level: 2")));
     }
 
     [Fact]
@@ -190,7 +197,7 @@ public class MotorwayTests
     [InlineData(11, 0.05)]
     [InlineData(14, 0.025)]
     [InlineData(17, 0.01)]
-    [InlineData(20, 0.05)]
+    [InlineData(20, 0.01)]
     public void TheTexturesPaceFollowsTheCoinScore(int coins, float timeBetween)
     {
         using var g = Ready();
