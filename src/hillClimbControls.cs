@@ -32,6 +32,10 @@ public class hillClimbControls : UnityEngine.MonoBehaviour
             wheelBL.motorTorque = 10;
             wheelFR.motorTorque = 10;
             wheelFL.motorTorque = 10;
+            wheelBR.brakeTorque = 0;
+            wheelBL.brakeTorque = 0;
+            wheelFR.brakeTorque = 0;
+            wheelFL.brakeTorque = 0;
         }
         else if(touchApproach == rotate)
         {
@@ -39,6 +43,10 @@ public class hillClimbControls : UnityEngine.MonoBehaviour
             wheelBL.brakeTorque = 100;
             wheelFR.brakeTorque = 100;
             wheelFL.brakeTorque = 100;
+            wheelBR.motorTorque = 0;
+            wheelBL.motorTorque = 0;
+            wheelFR.motorTorque = 0;
+            wheelFL.motorTorque = 0;
         }
         else
         {
@@ -56,11 +64,11 @@ public class hillClimbControls : UnityEngine.MonoBehaviour
             return;
         if(tiltApproach == rotate)
         {
-            // This changes the raw quaternion x component, not an angle in degrees.
-            float tiltedX = car.rotation.x - 1;
-            var rotation = car.rotation;
+            // Tips the car 1 degree further about its x axis each frame.
+            float tiltedX = car.rotation.eulerAngles.x - 1;
+            var rotation = car.rotation.eulerAngles;
             rotation.x = tiltedX;
-            car.rotation = rotation;
+            car.rotation = UnityEngine.Quaternion.Euler(rotation);
         }
     }
     

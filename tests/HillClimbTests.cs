@@ -38,10 +38,11 @@ public class HillClimbTests
     public void TouchRightDrivesTiltLeftTipsAndTheCameraFollows()
     {
         using var g = new Game("4", ("Current Car", 1));
+        Assert.Contains("motorTorque 0 brakeTorque 100", g.Do("touch 100 240", "wait 0.1", "show wheelBL"));
         Assert.Contains("motorTorque 10 brakeTorque 0", g.Do("touch 700 240", "wait 0.1", "show wheelBL"));
         Assert.Contains("show: Main Camera position (750, 250, -500)", g.Do("show Main Camera"));
         Assert.Contains("motorTorque 0 brakeTorque 100", g.Do("release", "touch 100 240", "wait 0.1", "show wheelFR"));
-        Assert.DoesNotContain("rotation (0, 90, 0)", g.Do("release", "tilt -0.5", "wait 0.1", "show hillCar1(Clone)"));
+        Assert.Contains("rotation (355, 90, 0)", g.Do("release", "tilt -0.5", "wait 0.1", "show hillCar1(Clone)"));
     }
 
     [Theory]
