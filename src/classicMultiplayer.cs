@@ -27,8 +27,8 @@ public class classicMultiplayer : MonoBehaviour {
 	}
     [RPC]
     void playerCrashed (System.Boolean otherHit) {
-        // Text changes only when exactly one side has crashed.
-        if (wallHit == true && otherHit != true) {
+        // The crash reaches the crashed peer too: there it loses, and where no crash happened it wins.
+        if (wallHit == true && otherHit == true) {
             gameText.text = "You Lose!";
         } else if (wallHit == false && otherHit == true) {
             gameText.text = "You Win!";

@@ -181,7 +181,7 @@ public class mainMenu : UnityEngine.MonoBehaviour
                 // Classic.
                 for (int i = 0; i < hostData.Length; ++i)
                 {
-                    if(UnityEngine.GUI.Button(new UnityEngine.Rect(halfScreenWidth - (buttonWidth / 2), halfScreenHeight + buttonHeight, buttonWidth, buttonHeight), hostData[i].gameName, menuStyle))
+                    if(UnityEngine.GUI.Button(new UnityEngine.Rect(halfScreenWidth - (buttonWidth / 2), halfScreenHeight + (buttonHeight * (i + 1)), buttonWidth, buttonHeight), hostData[i].gameName, menuStyle))
                     {
                         multiplayerGame = true;
                         UnityEngine.Network.Connect(hostData[i]);

@@ -72,6 +72,7 @@ public class startServer : MonoBehaviour {
             if (GUI.Button(new Rect(btnX, btnY - btnH / 1.5f, btnW, btnH / 2), "Return to Menu"))
             {
                 Debug.Log("Return to Menu");
+                Destroy(gameObject);
                 Application.LoadLevel(0);
             }
 

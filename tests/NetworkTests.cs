@@ -73,9 +73,8 @@ public class NetworkTests
         // The client's car alone, at the second point.
         Assert.Equal(new[] { "classicCar2(Clone)" }, Engine.Objects.Select(o => o.name).Where(n => n.StartsWith("classicCar")));
         Assert.Equal(new Vector3(85, 4, 20), Game.Find("classicCar2(Clone)").transform.position);
-        Assert.Contains("text: GameText: Game Over!", g.Do("move classicCar2(Clone) 85 4 149", "wait 0.04"));
+        Assert.Contains("text: GameText: You Lose!", g.Do("move classicCar2(Clone) 85 4 149", "wait 0.04"));
         Until(g, host, "text: GameText: You Win!");
-        Assert.Equal("Game Over!", Game.Find("GameText").guiText.text);
     }
 
     [Fact]
@@ -88,6 +87,22 @@ public class NetworkTests
         Assert.Contains("text: ScoreText: Score: 10\n", g.Output.Replace("\r", ""));
         Until(g, host, "text: GameText: You Lose!");
         Assert.Equal("You Win!", Game.Find("GameText").guiText.text);
+    }
+
+    [Fact]
+    public void EachHostedGameHasAButtonOfItsOwn()
+    {
+        using var g = new Game("0");
+        using var classic = new Peer("0");
+        using var football = new Peer("football");
+        classic.Do("click Multiplayer", "click Host Game");
+        Until(g, classic, "log: Server Registered");
+        football.Do("click Host Game");
+        Until(g, football, "log: Server Registered");
+        g.Do("click Multiplayer", "click Join Game");
+        var hosts = Engine.Buttons.Where(b => b.Value == "Classic" || b.Value == "Football").Select(b => b.Key).ToList();
+        Assert.Equal(2, hosts.Count);
+        Assert.NotEqual(hosts[0], hosts[1]);
     }
 
     [Fact]
@@ -124,6 +139,6 @@ public class NetworkTests
     public void LobbyReturnsToMenu()
     {
         using var g = new Game("football");
-        Assert.Contains("level: 0", g.Do("click Return to Menu"));
+        Assert.Contains("level: 0\nat level 0\nbuttons: Host Game | Refresh Games | Return to Menu\n", g.Do("click Return to Menu").Replace("\r", ""));
     }
 }
