@@ -23,8 +23,8 @@ public class WaypointsHolder : MonoBehaviour
 		// Auto-fills only when the list is empty. A list set in the inspector is kept as is.
 		if (this.waypoints.Length == 0)
 		{
-			this.waypoints = (Waypoint[])new UnityScript.Lang.Array(((Component)this).GetComponentsInChildren(typeof(Waypoint)).Length).ToBuiltin(typeof(Waypoint));
 			Component[] components = ((Component)this).GetComponentsInChildren(typeof(Waypoint));
+			this.waypoints = (Waypoint[])new UnityScript.Lang.Array(components.Length).ToBuiltin(typeof(Waypoint));
 			int count = 0;
 			// Order follows the GetComponentsInChildren hierarchy order.
 			foreach (Component waypoint in components)
